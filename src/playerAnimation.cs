@@ -79,7 +79,7 @@ private bool is_started = false;
 					// StopCoroutine by name only matches coroutines started by name, and these are
 					// started by reference.
 					StopCoroutine ( "DriveLoopLeft" );
-					StartCoroutine ( DriveLoopRight ( childObject.animation [ "attack2" ].clip.length ) );
+					StartCoroutine ( DriveLoopRight ( childObject.animation [ "attack2" ].clip.length / childObject.animation [ "attack2" ].speed ) );
 				}//if
 			attacking = true;
 			SendMessage ( "start_attack" );
@@ -91,7 +91,7 @@ private bool is_started = false;
 				childObject.animation.CrossFade ( "attack1" );
 				if ( LCond ) {
 					StopCoroutine ( "DriveLoopRight" );
-					StartCoroutine ( DriveLoopLeft ( childObject.animation [ "attack1" ].clip.length ) );
+					StartCoroutine ( DriveLoopLeft ( childObject.animation [ "attack1" ].clip.length / childObject.animation [ "attack1" ].speed ) );
 				}//if
 			attacking = true;
 			SendMessage ( "start_attack" );
@@ -114,7 +114,7 @@ private bool is_started = false;
 					sound_manager.Instance.play_kick_sound();
 					if ( RCond ) {
 						StopCoroutine ( "DriveLoopLeft" );
-						StartCoroutine ( DriveLoopRight ( childObject.animation [ "attack2" ].clip.length ) );
+						StartCoroutine ( DriveLoopRight ( childObject.animation [ "attack2" ].clip.length / childObject.animation [ "attack2" ].speed ) );
 					}//if
 				}//if
 			}//if
@@ -128,7 +128,7 @@ private bool is_started = false;
 					sound_manager.Instance.play_kick_sound();
 					if ( LCond ) {
 						StopCoroutine ( "DriveLoopRight" );
-						StartCoroutine ( DriveLoopLeft ( childObject.animation [ "attack1" ].clip.length ) );
+						StartCoroutine ( DriveLoopLeft ( childObject.animation [ "attack1" ].clip.length / childObject.animation [ "attack1" ].speed ) );
 					}//if
 				}//if
 			}//if
