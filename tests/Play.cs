@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>Frames and touches as a player gives them.</summary>
 static class Play {
 	public static void Seconds (float seconds) {
-		for (int i = 0; i < seconds * 60; i++) Engine.Frame(1 / 60f);
+		for (int i = 0; i < System.Math.Round(seconds * 60); i++) Engine.Frame(1 / 60f);
 	}
 
 	/// <summary>One finger on the example's touch button i (0 right, 1 left, 2 nitro, 3 wheelie).</summary>
