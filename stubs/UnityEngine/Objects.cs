@@ -3,7 +3,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine {
 
@@ -36,7 +35,7 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
-		internal override bool Alive => gameObject && !destroyed;
+		internal override bool Alive => gameObject;
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
 		public Animation animation => gameObject.animation;
@@ -77,13 +76,13 @@ namespace UnityEngine {
 		public bool activeSelf { get; private set; } = true;
 		internal List<Component> components = new List<Component>();
 
-		public GameObject (string name = "GameObject") {
+		public GameObject (string name) {
 			this.name = name;
 			transform = new Transform { gameObject = this };
 			Engine.objects.Add(this);
 		}
 
-		public bool activeInHierarchy => !destroyed && activeSelf && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy);
+		internal bool activeInHierarchy => !destroyed && activeSelf && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy);
 		public Animation animation => GetComponent<Animation>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 

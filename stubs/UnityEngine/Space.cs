@@ -21,7 +21,6 @@ namespace UnityEngine {
 
 		internal N.Vector3 Numeric => new N.Vector3(x, y, z);
 		internal static Vector3 From (N.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
-		public override string ToString () => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
 	public struct Vector2 {
@@ -51,12 +50,9 @@ namespace UnityEngine {
 		internal Vector3 Rotate (Vector3 v) => Vector3.From(N.Vector3.Transform(v.Numeric, value));
 	}
 
+	/// <summary>Only gizmos take colours, and nothing is drawn.</summary>
 	public struct Color {
-		public float r, g, b;
-		public Color (float r, float g, float b) { this.r = r; this.g = g; this.b = b; }
-		public static Color yellow => new Color(1, 0.92f, 0.016f);
-		public static Color green => new Color(0, 1, 0);
-		public static Color cyan => new Color(0, 1, 1);
+		public static Color yellow, green, cyan;
 	}
 
 	public struct Rect {
