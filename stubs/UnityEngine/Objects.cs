@@ -28,6 +28,7 @@ namespace UnityEngine {
 			GameObject go = (GameObject)obj;
 			go.SetActive(false);
 			foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
+			go.transform.parentTransform?.children.Remove(go.transform);
 			go.destroyed = true;
 			Engine.objects.Remove(go);
 		}
