@@ -32,6 +32,7 @@ public class policeMovement : MonoBehaviour {
 	public Transform pos1;
 	public Transform pos2;
 	int rand;
+	bool shiftQueued;
 	
 	void  Awake (){
 		myTransform = transform;
@@ -105,6 +106,7 @@ public class policeMovement : MonoBehaviour {
 	IEnumerator attackPlayer(){
 	  yield return new WaitForSeconds(0.5f);
 	  transform.Translate(0,0,-1.14f);
+	  shiftQueued = false;
 	  Debug.Log("bike is at right");
 	}//ienum
 	 
@@ -123,10 +125,6 @@ public class policeMovement : MonoBehaviour {
 			parallelSpeed = 75.0f;
 			moveSpeed = parallelSpeed;
 			
-			// A new coroutine starts every frame, each adding 1.8 after 0.07 s on top of the 75
-			// reset.
-			StartCoroutine ( increaseBikeSpeed() );
-			
 			Quaternion lookDirection = Quaternion.LookRotation (target.position - myTransform.position);//receving direction
 			// angleSpeed is in degrees per second, so 0.3 turns only very slowly.
 			myTransform.rotation =  Quaternion.RotateTowards ( myTransform.rotation , lookDirection ,  angleSpeed * Time.deltaTime );//smooth transtion from facing direction to moving direction
@@ -137,9 +135,9 @@ public class policeMovement : MonoBehaviour {
 			if(hit.collider.gameObject.tag == "car"){
 			Debug.Log("collide with car or bike from right in chasing update: " +moveSpeed);
 			}//if
-			if(hit.collider.gameObject.tag == "Player"){
-				// The sideways shift is delayed and is queued again on every frame the player
-				// stays in the ray.
+			if(hit.collider.gameObject.tag == "Player" && ! shiftQueued){
+				// The sideways shift is delayed, and only one is queued at a time.
+				shiftQueued = true;
 				StartCoroutine ( attackPlayer() );
 			}//if
 		}//if
@@ -214,8 +212,15 @@ public class policeMovement : MonoBehaviour {
 			
 			
 			
+			// After giving up, slow down each frame back to the crawl it started at.
+			if ( dist > giveUpRange && moveSpeed > 0.1f ) {
+				moveSpeed = Mathf.Max ( 0.1f , moveSpeed - 10.0f * Time.deltaTime );
+			}//if
+			
 			if ( dist < chaseRange ) {
 				chasing = true;
+				// Adds 1.8 once, 0.07 s after the chase begins.
+				StartCoroutine ( increaseBikeSpeed() );
 			}//if
 		}//if
 		

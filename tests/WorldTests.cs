@@ -54,9 +54,19 @@ public class WorldTests {
 		Assert.True(game.police.transform.forward.x > 0);
 		Assert.True(game.police.transform.position.x > -29);
 
+		float z = game.police.transform.position.z;
+		for (int i = 0; i < 40; i++) {
+			game.rider.transform.position = game.police.transform.position + new Vector3(0, 1, -3);
+			Engine.Frame(1 / 60f);
+		}
+		Assert.Equal(z - 1.14f, game.police.transform.position.z, 2);
+
 		game.rider.transform.position += new Vector3(0, 0, 100);
 		Engine.Frame(1 / 60f);
 		Assert.False(police.chasing);
+		game.car.SetActive(false);
+		Play.Seconds(8);
+		Assert.Equal(0.1f, police.moveSpeed);
 	}
 
 	[Fact]
@@ -68,6 +78,7 @@ public class WorldTests {
 		Play.Seconds(0.5f);
 		Assert.True(game.police.GetComponent<policeMovement>().chasing);
 		Assert.Equal(start.x, game.police.transform.position.x, 1);
+		Assert.Equal(0, game.police.GetComponent<policeMovement>().moveSpeed);
 
 		game.rider.transform.position = game.police.transform.position;
 		Engine.Frame(1 / 60f);

@@ -65,6 +65,7 @@ namespace UnityEngine {
 		public const float Deg2Rad = (float)(System.Math.PI / 180);
 		public static float Sin (float f) => (float)System.Math.Sin(f);
 		public static float Cos (float f) => (float)System.Math.Cos(f);
+		public static float Max (float a, float b) => System.Math.Max(a, b);
 	}
 
 	/// <summary>Position and rotation kept relative to the parent, so children follow it.</summary>
