@@ -16,7 +16,7 @@ private bool collided ;
 	}//if
   }//fun
   
-  void  OnCollisionEnter (Collision othe){
+  void  OnCollisionEnter (Collision other){
 		collided = true;
 	}//fun
 	
@@ -24,7 +24,7 @@ private bool collided ;
 	/// With several simultaneous contacts, leaving any one of them stops the slide even if others
 	/// remain.
 	/// </summary>
-	void  OnCollisionExit (Collision othe){
+	void  OnCollisionExit (Collision other){
 		collided = false;
 	}//fun
 }//c
