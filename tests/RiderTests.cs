@@ -100,7 +100,7 @@ public class RiderTests {
 		Assert.Equal(30, bike.steerAngle);
 	}
 
-	/// <summary>Also the jobs of sound_manager's accident sound and camera_manager's switch.</summary>
+	/// <summary>Also checks sound_manager's accident sound and camera_manager's switch.</summary>
 	[Fact]
 	public void CrashIntoACarThrowsRagdollsSwitchesTheCameraAndCountsOnce () {
 		player.ragdolBike.AddComponent<Copies>();
